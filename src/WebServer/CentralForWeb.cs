@@ -3,6 +3,7 @@ using parkMonitor.entity;
 using parkMonitor.tools;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -192,7 +193,7 @@ namespace WebServer
             try
             {
                 TcpClient tcpClient = new TcpClient();
-                tcpClient.Connect("www.baidu.com", 80);
+                tcpClient.Connect(ConfigurationManager.AppSettings.Get("webProbeHost"), Convert.ToInt32(ConfigurationManager.AppSettings.Get("webProbePort")));
                 string localIp = ((IPEndPoint)tcpClient.Client.LocalEndPoint).Address.ToString();
                 tcpClient.Close();
                 localAddr = IPAddress.Parse(localIp);
