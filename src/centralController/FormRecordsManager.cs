@@ -83,7 +83,7 @@ namespace centralController
         {
             try
             {
-                if (dataGridView1.Rows.Count == 0)
+                if (dataGridView1.Rows.Count <= 1)
                 {
                     return;
                 }

@@ -306,8 +306,9 @@ namespace centralController
         {
             try
             {
-                // With an empty grid, Excel is never started and no file is written.
-                if (dataGridView1.Rows.Count == 0)
+                // With an empty grid (only the new-row placeholder), Excel is never started and no
+                // file is written.
+                if (dataGridView1.Rows.Count <= 1)
                     return;
                 Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
                 xlApp.Visible = false;
