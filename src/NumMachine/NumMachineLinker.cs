@@ -173,8 +173,7 @@ namespace NumMachine
             catch (Exception) { }
         }
         /// <summary>
-        /// Polls one camera until shutdown; Normal resets the miss count, and each miss sleeps 10
-        /// s.
+        /// Polls one camera every 10 s until shutdown; Normal resets the miss count.
         /// </summary>
         private void UpdateStatus(parkMonitor.entity.NumberMachineNode nmn)
         {
@@ -200,10 +199,8 @@ namespace NumMachine
                     {
                         nmMsg.data.Remove(nmn);
                     }
-                    // A connected device gets no sleep here, so this loop spins as long as the
-                    // device stays online.
-                    Thread.Sleep(10000);
                 }
+                Thread.Sleep(10000);
             }
 
         }
