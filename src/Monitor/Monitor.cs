@@ -468,6 +468,7 @@ namespace Monitor
 
         public void Stop()
         {
+            isClosing = true;
             // Throws NullReferenceException if Start never created sysInitializer.
             sysInitializer.Stop();
         }
