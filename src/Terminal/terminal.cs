@@ -863,9 +863,9 @@ namespace Terminal
 
                         double oneDaysChargerHours = timeSpanChargeEnd.TotalHours - timeSpanChargeStart.TotalHours;
                         timeSpan = DateTime.Now - parkTime;
-                        int daysOfCharges = (int)(timeSpan.TotalHours - timeSpanNow.TotalHours + timeSpanStart.TotalHours);
-                        int firstDayBound = (int)(-Math.Max(0, timeSpanStart.TotalHours - timeSpanChargeStart.TotalHours));
-                        int lastDayBound = (int)Math.Min(timeSpanNow.TotalHours - timeSpanChargeStart.TotalHours, oneDaysChargerHours);
+                        int daysOfCharges = (DateTime.Now.Date - parkTime.Date).Days;
+                        int firstDayBound = (int)(-Math.Min(Math.Max(0, timeSpanStart.TotalHours - timeSpanChargeStart.TotalHours), oneDaysChargerHours));
+                        int lastDayBound = (int)Math.Max(0, Math.Min(timeSpanNow.TotalHours - timeSpanChargeStart.TotalHours, oneDaysChargerHours));
                         int hoursOfOneDayCharging = daysOfCharges * (int)oneDaysChargerHours + firstDayBound + lastDayBound;
                         int totalParkingFee = hoursOfOneDayCharging * scheme.chargeStandard;
                         timeSpan = DateTime.Now - parkTime;
