@@ -163,6 +163,22 @@ namespace centralController.Tests
             }
         }
 
+        [Fact]
+        public void LinkPlcMenuItem_ConnectsADisconnectedPlc()
+        {
+            PLCS7.AbstractPLCLinker plc = global::Monitor.Monitor.PLC;
+            try
+            {
+                global::Monitor.Monitor.PLC = new PLCS7.PLCLinker(S7.Net.CpuType.S71500, "127.0.0.1", 0, 1, 81, 82, 83, 2, 10);
+                WithMainWindow(window => MenuItem(window, "工具", "连接PLC").PerformClick());
+                Assert.True(global::Monitor.Monitor.PLC.isConnected);
+            }
+            finally
+            {
+                global::Monitor.Monitor.PLC = plc;
+            }
+        }
+
         /// <summary>
         /// 用户以停靠栏的关闭按钮关掉所选的页签（栏中最后一个页签关掉时整栏隐藏），视图菜单再把它显示出来
         /// </summary>

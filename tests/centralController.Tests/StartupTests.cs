@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using Xunit;
+
+namespace centralController.Tests
+{
+    public class StartupTests
+    {
+        /// <summary>
+        /// 如用户一样启动程序（需要 X 显示），启动过程走完各阶段，控制台报"初始化成功"
+        /// </summary>
+        [Fact]
+        public void TheProgramStartsUpToStageFive()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "startup_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "centralController.exe") + "\"")
+            {
+                WorkingDirectory = dir,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                StandardOutputEncoding = Encoding.UTF8
+            };
+            StringBuilder output = new StringBuilder();
+            using (Process program = Process.Start(info))
+            {
+                program.OutputDataReceived += (sender, e) => { lock (output) { output.AppendLine(e.Data); } };
+                program.BeginOutputReadLine();
+                DateTime end = DateTime.Now.AddSeconds(90);
+                while (DateTime.Now < end && !output.ToString().Contains("初始化成功") && !program.HasExited)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+                if (!program.HasExited)
+                {
+                    program.Kill();
+                }
+            }
+            Assert.Contains("初始化成功", output.ToString());
+            Assert.Contains("初始化完成", File.ReadAllText(Path.Combine(dir, "log", DateTime.Now.ToString("yyyyMMdd") + "_INFO.log")));
+            Directory.Delete(dir, true);
+        }
+    }
+}
