@@ -165,21 +165,29 @@ namespace VzClientSDKDemo
             VZLPRC_PLATE_INFO_CALLBACK callback = device.callback;
             if (callback != null)
             {
-                TH_PlateResult result = new TH_PlateResult { license = new char[16] };
-                plate.CopyTo(0, result.license, 0, Math.Min(plate.Length, result.license.Length - 1));
-                int size = Marshal.SizeOf(typeof(TH_PlateResult));
-                IntPtr pResult = Marshal.AllocHGlobal(size);
-                try
+                //如相机一样，识别结果稍后在 SDK 自己的线程上回调，回调中的异常不传回调用者
+                ThreadPool.QueueUserWorkItem(state =>
                 {
-                    //先清零：mono 只写号牌本身的字节，其后须为0才读得回原号牌
-                    Marshal.Copy(new byte[size], 0, pResult, size);
-                    Marshal.StructureToPtr(result, pResult, false);
-                    callback(handle, device.userData, pResult, 1, VZ_LPRC_RESULT_TYPE.VZ_LPRC_RESULT_FORCE_TRIGGER, IntPtr.Zero, IntPtr.Zero);
-                }
-                finally
-                {
-                    Marshal.FreeHGlobal(pResult);
-                }
+                    TH_PlateResult result = new TH_PlateResult { license = new char[16] };
+                    plate.CopyTo(0, result.license, 0, Math.Min(plate.Length, result.license.Length - 1));
+                    int size = Marshal.SizeOf(typeof(TH_PlateResult));
+                    IntPtr pResult = Marshal.AllocHGlobal(size);
+                    try
+                    {
+                        //先清零：mono 只写号牌本身的字节，其后须为0才读得回原号牌
+                        Marshal.Copy(new byte[size], 0, pResult, size);
+                        Marshal.StructureToPtr(result, pResult, false);
+                        callback(handle, device.userData, pResult, 1, VZ_LPRC_RESULT_TYPE.VZ_LPRC_RESULT_FORCE_TRIGGER, IntPtr.Zero, IntPtr.Zero);
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("号牌回调异常，" + e.Message);
+                    }
+                    finally
+                    {
+                        Marshal.FreeHGlobal(pResult);
+                    }
+                });
             }
             return 0;
         }
