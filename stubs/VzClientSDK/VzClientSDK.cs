@@ -2,6 +2,7 @@
 // 相机在此无法接入，故以文件代替：工作目录下每个 cameras/<ip>.txt 即一台该 IP 的相机（端口 80），
 // 文件内容为其前方的号牌（空文件：无车牌，报为 "_无_"）。抓拍回调号牌，存图写空白 JPEG，实况只把窗口涂成纯色。
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -61,6 +62,28 @@ namespace VzClientSDKDemo
         }
 
         private static Dictionary<int, Device> devices = new Dictionary<int, Device>();
+        /// <summary>
+        /// 待回调的识别结果，由一个回调线程依次执行
+        /// </summary>
+        private static BlockingCollection<Action> callbacks = new BlockingCollection<Action>();
+
+        static VzClientSDK()
+        {
+            new Thread(() =>
+            {
+                foreach (Action callback in callbacks.GetConsumingEnumerable())
+                {
+                    try
+                    {
+                        callback();
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("号牌回调异常，" + e.Message);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+        }
         private static int lastHandle = 0;
         /// <summary>
         /// 搜索的代数，每次开始或停止搜索加一，旧的搜索线程随之结束
@@ -165,8 +188,8 @@ namespace VzClientSDKDemo
             VZLPRC_PLATE_INFO_CALLBACK callback = device.callback;
             if (callback != null)
             {
-                //如相机一样，识别结果稍后在 SDK 自己的线程上回调，回调中的异常不传回调用者
-                ThreadPool.QueueUserWorkItem(state =>
+                //如相机一样，识别结果稍后在 SDK 自己的回调线程上依次回调，回调中的异常不传回调用者
+                callbacks.Add(() =>
                 {
                     TH_PlateResult result = new TH_PlateResult { license = new char[16] };
                     plate.CopyTo(0, result.license, 0, Math.Min(plate.Length, result.license.Length - 1));
@@ -178,10 +201,6 @@ namespace VzClientSDKDemo
                         Marshal.Copy(new byte[size], 0, pResult, size);
                         Marshal.StructureToPtr(result, pResult, false);
                         callback(handle, device.userData, pResult, 1, VZ_LPRC_RESULT_TYPE.VZ_LPRC_RESULT_FORCE_TRIGGER, IntPtr.Zero, IntPtr.Zero);
-                    }
-                    catch (Exception e)
-                    {
-                        Console.WriteLine("号牌回调异常，" + e.Message);
                     }
                     finally
                     {

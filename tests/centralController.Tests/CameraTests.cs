@@ -78,7 +78,16 @@ namespace centralController.Tests
         }
     }
 
-    public class CameraTests : IClassFixture<CameraFixture>
+    /// <summary>
+    /// 程序只建一个号牌机连接器（其状态多为静态），用到它的测试类共用这一个
+    /// </summary>
+    [CollectionDefinition("cameras")]
+    public class CameraCollection : ICollectionFixture<CameraFixture>
+    {
+    }
+
+    [Collection("cameras")]
+    public class CameraTests
     {
         private CameraFixture fx;
 

@@ -57,7 +57,8 @@ namespace centralController.Tests
         private static string Setting(string key) => ConfigurationManager.AppSettings.Get(key);
     }
 
-    public class PlcTests : IClassFixture<PlcFixture>, IClassFixture<CameraFixture>, IDisposable
+    [Collection("cameras")]
+    public class PlcTests : IClassFixture<PlcFixture>, IDisposable
     {
         private const string PLATE = "京A12345";
         private PlcFixture fx;

@@ -37,6 +37,7 @@ namespace centralController.Tests
                 {
                     program.Kill();
                 }
+                program.WaitForExit();
             }
             Assert.Contains("初始化成功", output.ToString());
             Assert.Contains("初始化完成", File.ReadAllText(Path.Combine(dir, "log", DateTime.Now.ToString("yyyyMMdd") + "_INFO.log")));

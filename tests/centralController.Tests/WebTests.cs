@@ -42,7 +42,20 @@ namespace centralController.Tests
         // 连入，读上线指令（cmd '0'），再发一条指令
         private static void Send(string json)
         {
-            using (TcpClient client = new TcpClient("127.0.0.1", Convert.ToInt32(ConfigurationManager.AppSettings.Get("webPort"))))
+            //服务器在后台任务中开始监听，稍等它就绪
+            TcpClient client = null;
+            for (int i = 0; client == null; i++)
+            {
+                try
+                {
+                    client = new TcpClient("127.0.0.1", Convert.ToInt32(ConfigurationManager.AppSettings.Get("webPort")));
+                }
+                catch (SocketException) when (i < 50)
+                {
+                    Thread.Sleep(200);
+                }
+            }
+            using (client)
             {
                 NetworkStream ns = client.GetStream();
                 byte[] buf = new byte[256];
