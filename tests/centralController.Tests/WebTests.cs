@@ -16,14 +16,35 @@ using Xunit;
 namespace centralController.Tests
 {
     // 云端服务：CentralForWeb.Start 如 SystemInitializer 所用，客户端连入收到上线指令后发一条指令
-    public class WebTests
+    /// <summary>
+    /// 云端服务只启动一次；结束时关闭监听，阻塞在 Accept 中的线程才会退出（否则 mono 卸载测试域时一直等它）
+    /// </summary>
+    public class WebServerFixture : IDisposable
     {
-        private static CentralForWeb web;
+        public CentralForWeb web = new CentralForWeb();
+
+        public WebServerFixture()
+        {
+            Assert.True(web.Start(Convert.ToInt32(ConfigurationManager.AppSettings.Get("webPort"))));
+        }
+
+        public void Dispose()
+        {
+            web.Stop();
+            LazySingleton.GetInstance(null, 0).Stop();
+        }
+    }
+
+    public class WebTests : IClassFixture<WebServerFixture>
+    {
         private static readonly string remoteConnStr = ConfigurationManager.AppSettings.Get("remoteDBConnStr");
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "webtests_" + Guid.NewGuid().ToString("N"));
 
-        public WebTests()
+        private CentralForWeb web;
+
+        public WebTests(WebServerFixture server)
         {
+            web = server.web;
             if (Monitor.Monitor.remoteDBOper == null)
             {
                 Monitor.Monitor.remoteDBOper = new db.DBOperation(remoteConnStr, 10);
@@ -31,11 +52,6 @@ namespace centralController.Tests
             }
             Monitor.Monitor.advertPath = Path.Combine(dir, "advert") + Path.DirectorySeparatorChar;
             Monitor.Monitor.advertMgr = new AdvertManager();
-            if (web == null)
-            {
-                web = new CentralForWeb();
-                Assert.True(web.Start(Convert.ToInt32(ConfigurationManager.AppSettings.Get("webPort"))));
-            }
             Monitor.Monitor.SetNotification("clear");
         }
 
