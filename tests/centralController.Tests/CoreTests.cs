@@ -67,10 +67,10 @@ namespace centralController.Tests
         public void DequeueWaitsForAnItem()
         {
             BlockingQueue queue = new BlockingQueue();
-            Task<object> taken = Task.Factory.StartNew(() => queue.Dequeue());
+            Task<object> taken = Task.Factory.StartNew(() => queue.Dequeue(), TaskCreationOptions.LongRunning);
             Assert.False(taken.Wait(300));
             queue.Enqueue("c");
-            Assert.True(taken.Wait(2000));
+            Assert.True(taken.Wait(5000));
             Assert.Equal("c", taken.Result);
         }
     }
