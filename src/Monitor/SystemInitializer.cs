@@ -122,6 +122,7 @@ namespace Monitor
 
             //--------------广告管理初始化
             Monitor.advertMgr = new centralController.advert.AdvertManager();
+            AdvertMgrInit(retryCount);
 
             // The stages from the payment scheme to here do not update result, so their failures
             // are not caught by the check below.

@@ -93,7 +93,7 @@ namespace centralController.Tests
             return notes;
         }
 
-        private static void AddAdvert(string name, string address)
+        internal static void AddAdvert(string name, string address)
         {
             using (MySqlConnection conn = new MySqlConnection(remoteConnStr))
             {
@@ -105,7 +105,7 @@ namespace centralController.Tests
             }
         }
 
-        private static void RemoveAdverts(params string[] names)
+        internal static void RemoveAdverts(params string[] names)
         {
             using (MySqlConnection conn = new MySqlConnection(remoteConnStr))
             {
