@@ -32,18 +32,12 @@ namespace S7.Net
         /// </summary>
         private const string PLC_DIR = "plc";
 
-        public CpuType CPU { get; private set; }
         public string IP { get; private set; }
-        public short Rack { get; private set; }
-        public short Slot { get; private set; }
         public bool IsConnected { get; private set; }
 
         public Plc(CpuType cpu, string ip, short rack, short slot)
         {
-            CPU = cpu;
             IP = ip;
-            Rack = rack;
-            Slot = slot;
         }
 
         public void Open()
@@ -55,11 +49,6 @@ namespace S7.Net
             }
             Directory.CreateDirectory(PLC_DIR);
             IsConnected = true;
-        }
-
-        public void Close()
-        {
-            IsConnected = false;
         }
 
         public byte[] ReadBytes(DataType dataType, int db, int startByteAdr, int count)
