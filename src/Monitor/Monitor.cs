@@ -419,26 +419,30 @@ namespace Monitor
 
             if (localDBOper != null)
             {
-                MySqlDataReader dr = localDBOper.Query(sql);
-                if (dr != null)
+                // Locked like GetParkingRecords, so the two queries do not share a connection.
+                lock (localDBOper)
                 {
-                    try
+                    MySqlDataReader dr = localDBOper.Query(sql);
+                    if (dr != null)
                     {
-                        if (dr.Read() && dr.HasRows)
+                        try
                         {
-                            sum = dr.GetInt32("currentBookableSpace");
+                            if (dr.Read() && dr.HasRows)
+                            {
+                                sum = dr.GetInt32("currentBookableSpace");
+                            }
                         }
-                    }
-                    catch
-                    {
-                    }
-                    try
-                    {
-                        dr.Close();
-                        dr.Dispose();
-                    }
-                    catch
-                    {
+                        catch
+                        {
+                        }
+                        try
+                        {
+                            dr.Close();
+                            dr.Dispose();
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
             }
@@ -469,8 +473,9 @@ namespace Monitor
         public void Stop()
         {
             isClosing = true;
-            // Throws NullReferenceException if Start never created sysInitializer.
-            sysInitializer.Stop();
+            // sysInitializer exists only once Start has run with a camera parent handle.
+            if (sysInitializer != null)
+                sysInitializer.Stop();
         }
 
     }

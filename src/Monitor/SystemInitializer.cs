@@ -60,15 +60,16 @@ namespace Monitor
             catch (Exception e)
             {
                 Console.WriteLine("初始化，" + e.Message);
-                // A config failure leaves initializeState at 0 and only writes to the console,
-                // without posting a notification.
+                // A config failure leaves initializeState at 0; it is logged and posted like the
+                // other failed stages.
+                Log.WriteLog(LogType.process, LogFile.ERROR, "初始化，" + e.Message);
+                Monitor.SetNotification("配置文件读写异常");
                 return;
             }
 
             //--------------2.初始化PLC
             Monitor.SetNotification("初始化PLC连接...");
-            // The first pass of PLCInit only builds the PLC object, so a retryCount of 1 always
-            // fails here and a retryCount of 0 or less never tries at all.
+            // A retryCount of 0 or less never tries at all.
             result &= PLCInit(retryCount);
             if (!result)
             {
@@ -90,6 +91,7 @@ namespace Monitor
             result = result && Monitor.localDBOper.InitConnPooling(10);
             if (!result)
             {
+                Monitor.SetNotification("数据库初始化异常");
                 return;
             }
 
@@ -101,6 +103,7 @@ namespace Monitor
             result &= Monitor.webServer.Start(Monitor.webPort);
             if (!result)
             {
+                Monitor.SetNotification("webServer初始化异常");
                 return;
             }
 
@@ -174,9 +177,9 @@ namespace Monitor
         }
 
         /// <summary>
-        /// Each loop pass does one action: build the linker if it is absent, return true if it is
-        /// connected, otherwise try to reconnect. For example, with retryCount 3 the passes are
-        /// build, connect, then check.
+        /// Each loop pass does one action: build the linker and connect it if it is absent, return
+        /// true if it is connected, otherwise try to reconnect. A connect on the last pass is
+        /// checked after the loop.
         /// </summary>
         internal bool PLCInit(int retryCount)
         {
@@ -190,6 +193,7 @@ namespace Monitor
                     Monitor.PLC = new PLCS7.PLCLinker(S7.Net.CpuType.S71500, Monitor.plcIPAddr, (short)Monitor.plcRack, (short)Monitor.plcSlot,
                                               int.Parse(Monitor.plcDatablockConfig[0]), int.Parse(Monitor.plcDatablockConfig[1]), int.Parse(Monitor.plcDatablockConfig[2]),
                                                     Monitor.plcTerminalCount, Monitor.plcParkingSpaceCount);
+                    Monitor.PLC.PLCConnect();
                 }
                 else
                 {
@@ -199,14 +203,13 @@ namespace Monitor
                     }
                     else
                     {
-                        // The result of PLCConnect is not checked; the next pass reads isConnected
-                        // instead, so a connect on the final pass is never confirmed and the
-                        // method returns false.
+                        // The result of PLCConnect is not checked; the next pass, or the check after
+                        // the loop, reads isConnected instead.
                         Monitor.PLC.PLCConnect();
                     }
                 }
             }
-            return false;
+            return Monitor.PLC != null && Monitor.PLC.isConnected;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading.Tasks;
 using parkMonitor.entity;
@@ -32,6 +33,13 @@ namespace centralController.Tests
 
             Monitor.Monitor.SetNotification("clear");
             Assert.Equal("", monitor.GetNotification());
+        }
+
+        // 主窗口关闭时停止监控；监控未曾启动（没有号牌机面板句柄）时也不出错
+        [Fact]
+        public void AMonitorThatNeverStartedStops()
+        {
+            ((Monitor.Monitor)FormatterServices.GetUninitializedObject(typeof(Monitor.Monitor))).Stop();
         }
 
         [Fact]

@@ -135,6 +135,23 @@ namespace centralController.Tests
             return rows;
         }
 
+        // 建立 PLC 对象的那一轮即连接，最后一轮的连接在循环后确认
+        [Fact]
+        public void PlcInitConnectsWithASingleTry()
+        {
+            AbstractPLCLinker plc = Monitor.Monitor.PLC;
+            try
+            {
+                Monitor.Monitor.PLC = null;
+                Assert.True(new Monitor.SystemInitializer().PLCInit(1));
+                Assert.True(Monitor.Monitor.PLC.isConnected);
+            }
+            finally
+            {
+                Monitor.Monitor.PLC = plc;
+            }
+        }
+
         [Fact]
         public void WritesTouchOnlyTheFieldsTheirTypeOwns()
         {
