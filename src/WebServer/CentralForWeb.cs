@@ -30,12 +30,14 @@ namespace WebServer
 
         private void WebConnect(TcpListener listener)
         {
+            // 出错时只关闭本次接入的连接，之前的连接由其自己的线程处理并关闭
+            MultiSocketThread accepted = null;
             try
             {
                 if (listener != null)
                 {
                     TcpClient tcpClient = listener.AcceptTcpClient();
-                    multiSocketThread = new MultiSocketThread(tcpClient);
+                    accepted = multiSocketThread = new MultiSocketThread(tcpClient);
                     Thread task = new Thread(multiSocketThread.Run);
                     task.IsBackground = true;
                     task.Start();
@@ -43,8 +45,8 @@ namespace WebServer
             }
             catch (Exception e)
             {
-                if (multiSocketThread != null)
-                    multiSocketThread.Close();
+                if (accepted != null)
+                    accepted.Close();
                 Console.WriteLine(e.Message);
                 throw new Exception();
             }
@@ -213,6 +215,11 @@ namespace WebServer
         public void Stop()
         {
             isClosing = true;
+            // 停止监听，阻塞在 Accept 中的接入循环随之结束，端口释放
+            if (localAddr != null)
+            {
+                LazySingleton.GetInstance(localAddr, port).Stop();
+            }
         }
         public void bookParkRecord()
         {

@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using parkMonitor.entity;
 using parkMonitor.tools;
@@ -51,7 +52,7 @@ namespace centralController.Tests
         }
 
         [Fact]
-        public void ASocketReadsACommandFromAZeroPaddedBuffer()
+        public void ASocketReadsACommandThatArrivesInTwoParts()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -60,9 +61,13 @@ namespace centralController.Tests
                 client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
                 MultiSocketThread socket = new MultiSocketThread(listener.AcceptTcpClient());
                 byte[] sent = Encoding.UTF8.GetBytes("{\"cmd\":\"a\",\"bookTime\":\"2026-12-13 10:00:00\",\"bookLength\":2}");
-                client.GetStream().Write(sent, 0, sent.Length);
+                Task<AbstractMessage> received = Task.Factory.StartNew(() => socket.ReceiverMessage(), TaskCreationOptions.LongRunning);
+                client.GetStream().Write(sent, 0, 20);
+                Thread.Sleep(300);
+                client.GetStream().Write(sent, 20, sent.Length - 20);
 
-                MessageUTF8 m = (MessageUTF8)socket.ReceiverMessage();
+                Assert.True(received.Wait(5000));
+                MessageUTF8 m = (MessageUTF8)received.Result;
                 Assert.Equal('a', m.cmd);
                 Assert.Equal("2026-12-13 10:00:00", m.bookTime);
                 Assert.Equal(2, m.bookLength);

@@ -17,7 +17,7 @@ namespace centralController.Tests
 {
     // 云端服务：CentralForWeb.Start 如 SystemInitializer 所用，客户端连入收到上线指令后发一条指令
     /// <summary>
-    /// 云端服务只启动一次；结束时关闭监听，阻塞在 Accept 中的线程才会退出（否则 mono 卸载测试域时一直等它）
+    /// 云端服务只启动一次；结束时 Stop 须关闭监听，阻塞在 Accept 中的线程才会退出（否则 mono 卸载测试域时一直等它）
     /// </summary>
     public class WebServerFixture : IDisposable
     {
@@ -31,7 +31,7 @@ namespace centralController.Tests
         public void Dispose()
         {
             web.Stop();
-            LazySingleton.GetInstance(null, 0).Stop();
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", Convert.ToInt32(ConfigurationManager.AppSettings.Get("webPort"))));
         }
     }
 
@@ -55,8 +55,24 @@ namespace centralController.Tests
             Monitor.Monitor.SetNotification("clear");
         }
 
-        // 连入，读上线指令（cmd '0'），再发一条指令
+        // 连入，读上线指令（cmd '0'），再发一条指令；服务器处理完即关闭连接
         private static void Send(string json)
+        {
+            using (TcpClient client = Connect())
+            {
+                NetworkStream ns = client.GetStream();
+                byte[] buf = new byte[256];
+                int n = ns.Read(buf, 0, buf.Length);
+                Assert.Equal("0", (string)JObject.Parse(Encoding.UTF8.GetString(buf, 0, n).TrimEnd('\0'))["cmd"]);
+                byte[] data = Encoding.UTF8.GetBytes(json);
+                ns.Write(data, 0, data.Length);
+                client.Client.Shutdown(SocketShutdown.Send);
+                ns.ReadTimeout = 10000;
+                Assert.Equal(0, ns.Read(buf, 0, buf.Length));
+            }
+        }
+
+        private static TcpClient Connect()
         {
             //服务器在后台任务中开始监听，稍等它就绪
             TcpClient client = null;
@@ -71,15 +87,7 @@ namespace centralController.Tests
                     Thread.Sleep(200);
                 }
             }
-            using (client)
-            {
-                NetworkStream ns = client.GetStream();
-                byte[] buf = new byte[256];
-                int n = ns.Read(buf, 0, buf.Length);
-                Assert.Equal("0", (string)JObject.Parse(Encoding.UTF8.GetString(buf, 0, n).TrimEnd('\0'))["cmd"]);
-                byte[] data = Encoding.UTF8.GetBytes(json);
-                ns.Write(data, 0, data.Length);
-            }
+            return client;
         }
 
         private static string WaitNotification(string text)
@@ -169,8 +177,14 @@ namespace centralController.Tests
         [Fact]
         public void UnknownCommandIsReported()
         {
+            // 未发指令就断开、发来无法解析的内容，都不算收到指令，之后的指令照常处理
+            Connect().Close();
+            Send("hello");
             Send("{\"cmd\":\"z\"}");
-            Assert.Contains("接收到无法识别的指令", WaitNotification("接收到无法识别的指令"));
+            WaitNotification("接收到无法识别的指令");
+            Thread.Sleep(1000);
+            string notes = new Monitor.Monitor(IntPtr.Zero).GetNotification();
+            Assert.Single(notes.Split(new[] { "接收到无法识别的指令" }, StringSplitOptions.None).Skip(1));
         }
 
         // 预约在 bookLength 小时内保留，过期的在下一轮清理中去掉
