@@ -81,9 +81,10 @@ namespace NumMachine
         /// </summary>
         public void Start()
         {
+            // Cleared before either task starts, so Run does not see the flag left by Stop.
+            isClosing = false;
             Task.Factory.StartNew(() =>
             {
-                isClosing = false;
                 try
                 {
                     // Any earlier search is stopped first so a second Start does not run two
@@ -124,8 +125,9 @@ namespace NumMachine
         public void Stop()
         {
             VzClientSDK.VZLPRClient_StopFindDevice();
-            // Devices are closed while devPicMap is locked and isClosing is set before the maps
-            // are cleared, which ends the polling loops on their next pass.
+            // Video is stopped while devPicMap is locked and isClosing is set before the maps
+            // are cleared, which ends the polling loops on their next pass. Every opened device,
+            // with or without a picture tile, is closed from ipHandleMap below.
             lock (devPicMap)
             {
                 foreach (KeyValuePair<int, IntPtr> devPic in devPicMap)
@@ -135,7 +137,6 @@ namespace NumMachine
                     if (devPic.Key != 0)
                     {
                         StopPlay(devPic.Key);//Picture停OSD
-                        VzClientSDK.VzLPRClient_Close(devPic.Key);//停设备
                     }
                 }
                 isClosing = true;
@@ -151,7 +152,24 @@ namespace NumMachine
             }
             lock (ipHandleMap)
             {
+                foreach (int handle in ipHandleMap.Values)
+                {
+                    VzClientSDK.VzLPRClient_Close(handle);//停设备
+                }
                 ipHandleMap.Clear();
+            }
+            // A later Start opens the devices again; their old handles, counters and nodes go.
+            lock (handleCallbackMap)
+            {
+                handleCallbackMap.Clear();
+            }
+            lock (idCountMap)
+            {
+                idCountMap.Clear();
+            }
+            lock (nmMsg.data)
+            {
+                nmMsg.data.Clear();
             }
         }
 
@@ -197,7 +215,10 @@ namespace NumMachine
                     }
                     else if (disconnectCount == 30)//5min都连接不上则移除此设备号
                     {
-                        nmMsg.data.Remove(nmn);
+                        lock (nmMsg.data)
+                        {
+                            nmMsg.data.Remove(nmn);
+                        }
                     }
                 }
                 Thread.Sleep(10000);
@@ -313,7 +334,10 @@ namespace NumMachine
                         ipIdMap.Add(ip, deviceId);
                         // Starting at FILTERINGNUMBER leaves filtering off until GetLicensePlate
                         // resets the counter to 0.
-                        idCountMap.Add(deviceId, FILTERINGNUMBER);
+                        lock (idCountMap)
+                        {
+                            idCountMap.Add(deviceId, FILTERINGNUMBER);
+                        }
                     }
                     catch (Exception)
                     {
@@ -322,7 +346,10 @@ namespace NumMachine
                 }
             }
             parkMonitor.entity.NumberMachineNode nmn = new parkMonitor.entity.NumberMachineNode(ip, deviceId, "", "", 1);
-            nmMsg.data.Add(nmn);
+            lock (nmMsg.data)
+            {
+                nmMsg.data.Add(nmn);
+            }
             Task.Factory.StartNew(() =>
             {
                 UpdateStatus(nmn);
@@ -420,9 +447,7 @@ namespace NumMachine
                             System.IO.Directory.CreateDirectory(path);
                         }
                         string strIP = Get_IP(handle);
-                        // "hh" is a 12-hour clock, so a morning and evening shot taken at the same
-                        // minute and second share a file name.
-                        string photopath = path + strIP + "-" + DateTime.Now.ToString("hh_mm_ss") + ".jpg";
+                        string photopath = path + strIP + "-" + DateTime.Now.ToString("HH_mm_ss") + ".jpg";
                         //保存图片
                         if (VzClientSDK.VzLPRClient_ImageSaveToJpeg(pImgFull, photopath, 50) != -1)
                         {
@@ -449,21 +474,25 @@ namespace NumMachine
             int nmStatus = GetStatus(strIP);
             bool have = false;
             int devId = 0;
-            foreach (parkMonitor.entity.NumberMachineNode nn in nmMsg.data)
+            // DeviceLink adds nodes and UpdateStatus removes them on other threads.
+            lock (nmMsg.data)
             {
-                if (nn.ip == strIP)
+                foreach (parkMonitor.entity.NumberMachineNode nn in nmMsg.data)
                 {
-                    have = true;
-                    if (!plateInformation.plate.Contains("_无_"))
+                    if (nn.ip == strIP)
                     {
-                        nn.SetLic(strIP, nn.id, plateInformation.plate, DateTime.Now.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"), nmStatus);
-                        //过滤
-                        FilterLic(strIP, (parkMonitor.entity.NumberMachineNode)nn.Clone());
-                    }
-                    else
-                    {
-                        nn.SetLic(strIP, nn.id, "", "", nmStatus);
-                        FilterLic(strIP, null);
+                        have = true;
+                        if (!plateInformation.plate.Contains("_无_"))
+                        {
+                            nn.SetLic(strIP, nn.id, plateInformation.plate, DateTime.Now.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"), nmStatus);
+                            //过滤
+                            FilterLic(strIP, (parkMonitor.entity.NumberMachineNode)nn.Clone());
+                        }
+                        else
+                        {
+                            nn.SetLic(strIP, nn.id, "", "", nmStatus);
+                            FilterLic(strIP, null);
+                        }
                     }
                 }
             }
@@ -496,98 +525,102 @@ namespace NumMachine
             int id = 0, statusCount = 0;
             // A device with no number or counter never filters, so its plates never reach
             // LicBuffer.
-            if (ipIdMap.TryGetValue(ip, out id) && idCountMap.TryGetValue(id, out statusCount) && statusCount < FILTERINGNUMBER)
+            // GetLicensePlate resets the counter on another thread.
+            lock (idCountMap)
             {
-                Dictionary<parkMonitor.entity.NumberMachineNode, int> lTemp1;
-                if (!filterMap.ContainsKey(ip))
+                if (ipIdMap.TryGetValue(ip, out id) && idCountMap.TryGetValue(id, out statusCount) && statusCount < FILTERINGNUMBER)
                 {
-                    lTemp1 = new Dictionary<parkMonitor.entity.NumberMachineNode, int>();
-                    filterMap.Add(ip, lTemp1);
-                }
-                else if (!filterMap.TryGetValue(ip, out lTemp1))
-                {
-                    return;
-                }
-                else
-                {
-                    // A counter of 0 means GetLicensePlate has just started a new request, so old
-                    // tallies are dropped.
-                    if (statusCount == 0)
+                    Dictionary<parkMonitor.entity.NumberMachineNode, int> lTemp1;
+                    if (!filterMap.ContainsKey(ip))
                     {
-                        lTemp1.Clear();
+                        lTemp1 = new Dictionary<parkMonitor.entity.NumberMachineNode, int>();
+                        filterMap.Add(ip, lTemp1);
                     }
-                }
-                // Null readings still use up the counter, so four empty frames end the window with
-                // nothing queued.
-                idCountMap[id] = statusCount + 1;
-                int count = 0;
-                if (nmn != null)
-                {
-                    // Matching relies on NumberMachineNode equality and hashing; two readings of
-                    // the same plate only count together if those treat them as equal.
-                    if (lTemp1.ContainsKey(nmn) && lTemp1.TryGetValue(nmn, out count))
+                    else if (!filterMap.TryGetValue(ip, out lTemp1))
                     {
-                        lTemp1[nmn] = count + 1;
+                        return;
                     }
                     else
                     {
-                        lTemp1.Add(nmn, 1);
-
+                        // A counter of 0 means GetLicensePlate has just started a new request, so old
+                        // tallies are dropped.
+                        if (statusCount == 0)
+                        {
+                            lTemp1.Clear();
+                        }
                     }
-                }
-                else
-                {
-                    return;
-                }
-
-                //统计总次数，如果达标，进入过滤后的数据产生过程
-                filterCount = 0;
-                foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
-                {
-                    filterCount += nmc.Value;
-                }
-                if (filterCount >= FILTERINGNUMBER)
-                {
-                    lock (LicBuffer)
+                    // Null readings still use up the counter, so four empty frames end the window with
+                    // nothing queued.
+                    idCountMap[id] = statusCount + 1;
+                    int count = 0;
+                    if (nmn != null)
                     {
-                        int max = 0;
-                        parkMonitor.entity.NumberMachineNode nt = null;
-                        foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
+                        // Matching relies on NumberMachineNode equality and hashing; two readings of
+                        // the same plate only count together if those treat them as equal.
+                        if (lTemp1.ContainsKey(nmn) && lTemp1.TryGetValue(nmn, out count))
                         {
-                            // On a tie, '>=' picks the later entry in the dictionary's order.
-                            if (nmc.Value >= max)
-                            {
-                                if (nmc.Key == null)
-                                {
-                                    continue;
-                                }
-                                if (!LicBuffer.Contains(nmc.Key))
-                                {
-                                    //过滤掉绑定，只留下解绑。
-                                    if (nmMsg.aNode != null && nmMsg.aNode.LicenseNum != null && nmMsg.aNode.LicenseNum == nmc.Key.LicenseNum)
-                                    { continue; }
-                                    max = nmc.Value;
-                                    nt = (parkMonitor.entity.NumberMachineNode)nmc.Key.Clone();
-                                }
-                            }
+                            lTemp1[nmn] = count + 1;
                         }
-                        if (nt != null)
+                        else
                         {
-                            if (ipIdMap.TryGetValue(nt.ip, out nt.id))
-                            {
-                                LicBuffer.Enqueue((parkMonitor.entity.NumberMachineNode)nt.Clone());
-                                // Shows the plate and "entry" on display line 2 and the device
-                                // number on line 3 of the sign.
-                                global::Monitor.Monitor.allInOneMachine.DispForAWhile(2, nt.LicenseNum, 25, 1, nt.LicenseNum + "，入场");
-                                global::Monitor.Monitor.allInOneMachine.DispForAWhile(3, "号牌机编号：" + nt.id, 25, 1, "");
-                            }
+                            lTemp1.Add(nmn, 1);
+
                         }
                     }
+                    else
+                    {
+                        return;
+                    }
 
-
-
+                    //统计总次数，如果达标，进入过滤后的数据产生过程
                     filterCount = 0;
-                    lTemp1.Clear();
+                    foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
+                    {
+                        filterCount += nmc.Value;
+                    }
+                    if (filterCount >= FILTERINGNUMBER)
+                    {
+                        lock (LicBuffer)
+                        {
+                            int max = 0;
+                            parkMonitor.entity.NumberMachineNode nt = null;
+                            foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
+                            {
+                                // On a tie, '>=' picks the later entry in the dictionary's order.
+                                if (nmc.Value >= max)
+                                {
+                                    if (nmc.Key == null)
+                                    {
+                                        continue;
+                                    }
+                                    if (!LicBuffer.Contains(nmc.Key))
+                                    {
+                                        //过滤掉绑定，只留下解绑。
+                                        if (nmMsg.aNode != null && nmMsg.aNode.LicenseNum != null && nmMsg.aNode.LicenseNum == nmc.Key.LicenseNum)
+                                        { continue; }
+                                        max = nmc.Value;
+                                        nt = (parkMonitor.entity.NumberMachineNode)nmc.Key.Clone();
+                                    }
+                                }
+                            }
+                            if (nt != null)
+                            {
+                                if (ipIdMap.TryGetValue(nt.ip, out nt.id))
+                                {
+                                    LicBuffer.Enqueue((parkMonitor.entity.NumberMachineNode)nt.Clone());
+                                    // Shows the plate and "entry" on display line 2 and the device
+                                    // number on line 3 of the sign.
+                                    global::Monitor.Monitor.allInOneMachine.DispForAWhile(2, nt.LicenseNum, 25, 1, nt.LicenseNum + "，入场");
+                                    global::Monitor.Monitor.allInOneMachine.DispForAWhile(3, "号牌机编号：" + nt.id, 25, 1, "");
+                                }
+                            }
+                        }
+
+
+
+                        filterCount = 0;
+                        lTemp1.Clear();
+                    }
                 }
             }
         }
@@ -735,10 +768,11 @@ namespace NumMachine
 
 
                     // The name is registered even when creation threw, so a failed slot stays
-                    // taken and its handle may be zero.
+                    // taken; without a window handle no tile was made and the caller tries the
+                    // next slot.
                     namePicMap.Add(pb.Name, picHandle);
                     pic = picHandle;
-                    return true;
+                    return picHandle != IntPtr.Zero;
                 }
                 return false;
             }
@@ -752,15 +786,16 @@ namespace NumMachine
             string license = "";
             Task.Factory.StartNew(() =>
             {
-                // The wait loop holds idCountMap while FilterLic changes the counter without that
-                // lock; the loop ends only when a reading raises it to 4.
+                // Waits, releasing idCountMap so FilterLic can count, until the readings raise the
+                // counter to 4, or for as many passes as the search below when the device sends
+                // none (offline); then a new count starts.
                 lock (idCountMap)
                 {
                     if (idCountMap.ContainsKey(id))
                     {
-                        while (idCountMap[id] < FILTERINGNUMBER)
+                        for (int wait = 6; idCountMap[id] < FILTERINGNUMBER && wait-- > 0;)
                         {
-                            Thread.Sleep(REFRESHINGTIME);
+                            System.Threading.Monitor.Wait(idCountMap, REFRESHINGTIME);
                         }
                         idCountMap[id] = 0;
                     }

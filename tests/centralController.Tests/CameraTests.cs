@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using allInOneMachine;
 using NumMachine;
@@ -139,6 +140,33 @@ namespace centralController.Tests
             Assert.Equal(plate, license);
             string board = output.ToString();
             Assert.Equal(plate != "", board.Contains("窗口2 Dynamic(3)：" + plate) && board.Contains("窗口3 Dynamic(3)：号牌机编号：" + id));
+        }
+
+        // 相机离线（不再回传号牌）时，每次取号牌都在有限时间内返回空
+        [Fact]
+        public void AnOfflineCameraGivesNoPlate()
+        {
+            string camera = Path.Combine("cameras", "127.0.0.2.txt");
+            File.Delete(camera);
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Task<string> license = Task.Factory.StartNew(() => fx.linker.GetLicensePlate(2), TaskCreationOptions.LongRunning);
+                    Assert.True(license.Wait(20000));
+                    Assert.Equal("", license.Result);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(camera, "");
+            }
+            //状态线程每 10 秒查看一次，等它把相机重新记为在线
+            NumberMachineNode node = ((NumberMachineMessage)fx.linker.GetMessage()).data.First(n => n.ip == "127.0.0.2");
+            for (int i = 0; i < 150 && node.status != EnumNumberMachineStatus.Normal; i++)
+            {
+                Thread.Sleep(100);
+            }
         }
 
         [Fact]
