@@ -20,7 +20,7 @@ namespace allInOneMachine
         public static void Start() //加载基础显示
         {
             // Setup runs off the caller's thread; if any step throws, ins becomes null so
-            // DispForAWhile and OriginState do nothing afterwards.
+            // DispForAWhile and OriginState do nothing afterwards, and Run is not started.
             Task.Factory.StartNew(() =>
             {
                 try
@@ -31,18 +31,17 @@ namespace allInOneMachine
                     board.UpdateTime();
                     
                     //基础显示
-                    board.Play(0, BroadcastBoard.PlayMode.Static, "欢迎光临");
-                    board.Play(1, BroadcastBoard.PlayMode.Static, "蓝鲸泊车");
-                    board.Play(2, BroadcastBoard.PlayMode.Static, "date");
-                    board.Play(3, BroadcastBoard.PlayMode.Static, "time");
+                    board.Play(0, BroadcastBoard.PlayMode.Static, baseDisplay[0]);
+                    board.Play(1, BroadcastBoard.PlayMode.Static, baseDisplay[1]);
+                    board.Play(2, BroadcastBoard.PlayMode.Static, baseDisplay[2]);
+                    board.Play(3, BroadcastBoard.PlayMode.Static, baseDisplay[3]);
                     board.Play(0, BroadcastBoard.PlayMode.AudioPlay, "欢迎光临");
 
-                    // This clears all four windows right after the base lines are sent.
+                    // This puts all four windows back to the base display just sent.
                     OriginState();
                     
                     // The queues are created only here, after the board calls; if setup fails
-                    // before this point they stay null and Run logs an exception for every window
-                    // on every pass.
+                    // before this point they stay null.
                     for (int i = 0; i < 4; i++)
                     {
                         displayedMsg[i] = null;
@@ -55,8 +54,10 @@ namespace allInOneMachine
                     ins = null;
                 }
 
-                // Run starts even when setup failed.
-                Run();
+                if (ins != null)
+                {
+                    Run();
+                }
             });
         }
 
@@ -100,8 +101,8 @@ namespace allInOneMachine
                                     {
                                         // Only reached when nothing may replace the current
                                         // message yet; at or after its delay it is cleared (mode
-                                        // 1) or every window is cleared (mode 2), and any other
-                                        // mode just frees the slot.
+                                        // 1) or its window goes back to the base display (mode
+                                        // 2), and any other mode just frees the slot.
                                         if (displayedMsg[i].delay - interval <= 0)
                                         {
                                             if (displayedMsg[i].switchMode == 1)
@@ -110,7 +111,7 @@ namespace allInOneMachine
                                             }
                                             else if (displayedMsg[i].switchMode == 2)
                                             {
-                                                OriginState();
+                                                OriginState(displayedMsg[i].winID);
                                             }
                                             displayedMsg[i] = null;
                                         }
@@ -201,20 +202,27 @@ namespace allInOneMachine
         private static object msgLock = new object();
 
         private static BroadcastBoard board;
+        /// <summary>
+        /// 四个窗口的基础显示
+        /// </summary>
+        private static string[] baseDisplay = { "欢迎光临", "蓝鲸泊车", "date", "time" };
         private static string ip;
         private static int port;
 
         /// <summary>
-        /// 回复到初始状态
+        /// 回复到初始状态：窗口 winID 回到基础显示，不给窗口时四个窗口都回到基础显示
         /// </summary>
-        static void OriginState()
+        static void OriginState(int winID = -1)
         {
             if (ins != null)
             {
-                board.Play(0, BroadcastBoard.PlayMode.Clear);
-                board.Play(1, BroadcastBoard.PlayMode.Clear);
-                board.Play(2, BroadcastBoard.PlayMode.Clear);
-                board.Play(3, BroadcastBoard.PlayMode.Clear);
+                for (int i = 0; i < baseDisplay.Length; i++)
+                {
+                    if (winID == -1 || winID == i)
+                    {
+                        board.Play(i, BroadcastBoard.PlayMode.Static, baseDisplay[i]);
+                    }
+                }
             }
         }
     }

@@ -169,6 +169,28 @@ namespace centralController.Tests
             }
         }
 
+        // 切换方式 2：显示到时后该窗口回到基础显示，其它窗口不动
+        [Fact]
+        public void ABoardMessageInSwitchModeTwoGivesItsWindowBackToTheBaseDisplay()
+        {
+            TextWriter original = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                global::Monitor.Monitor.allInOneMachine.DispForAWhile(1, "暂停服务", 1, 2, "");
+                Thread.Sleep(3000);
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+            string board = output.ToString();
+            Assert.True(board.IndexOf("窗口1 Dynamic(3)：暂停服务") >= 0 && board.IndexOf("窗口1 Static：蓝鲸泊车") > board.IndexOf("窗口1 Dynamic(3)：暂停服务"), board);
+            Assert.DoesNotContain("窗口0 清屏", board);
+            Assert.DoesNotContain("窗口1 清屏", board);
+        }
+
         [Fact]
         public void UnboundPlateIsNotHandedOut()
         {
