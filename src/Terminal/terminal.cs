@@ -466,7 +466,10 @@ namespace Terminal
                                 ValidateUserInfo(exceptionState, userID, vipLicense, out status);
                                 if (status == (int)ServerInfo.AuthenticationCode.Invalid)
                                 {
-                                    idLicMap.Remove((int)Terminal.terminalInfo[i].terminalID);
+                                    lock (idLicMap)
+                                    {
+                                        idLicMap.Remove((int)Terminal.terminalInfo[i].terminalID);
+                                    }
                                 }
                             }
                             else if (ts.btnStatus == (short)ButtonDefine.NonVip)
@@ -533,7 +536,10 @@ namespace Terminal
                     {
                         try
                         {
-                            Terminal.idLicMap.Remove(id);
+                            lock (idLicMap)
+                            {
+                                Terminal.idLicMap.Remove(id);
+                            }
                         }
                         catch
                         { }
@@ -604,7 +610,10 @@ namespace Terminal
 
                     try
                     {
-                        Terminal.idLicMap.Remove(id);
+                        lock (idLicMap)
+                        {
+                            Terminal.idLicMap.Remove(id);
+                        }
                     }
                     catch
                     {
@@ -754,15 +763,23 @@ namespace Terminal
                     {
                         monthCardType = (int)(uint)vipInfo[1];
                     }
+                    else
+                    {
+                        // 没有月卡信息的是普通用户
+                        monthCardType = (int)UserType.NotVip;
+                    }
                     if (!vipInfo[2].GetType().Equals(typeof(DBNull)))
                     {
                         startTimeStr = (string)vipInfo[2];
                     }
-                    DateTime later = DateTime.Parse(startTimeStr);
-                    monthCardTimeLength = later - DateTime.Now;
-                    if (monthCardTimeLength.TotalHours <= 0)
+                    if (startTimeStr != "")
                     {
-                        monthCardType = 0;
+                        DateTime later = DateTime.Parse(startTimeStr);
+                        monthCardTimeLength = later - DateTime.Now;
+                        if (monthCardTimeLength.TotalHours <= 0)
+                        {
+                            monthCardType = 0;
+                        }
                     }
                     LOG.Log.WriteLog(LogType.process, LogFile.INFO, "已获取本地预约与月卡信息");
                 }
