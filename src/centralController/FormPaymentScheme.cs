@@ -92,12 +92,15 @@ namespace centralController
 		{
 			if (PaymentScheme.ins == null)
 			{
-				// This loads the scheme into the shared instance so a later opening can show it.
-				// This opening still warns and closes without displaying anything.
+				// This loads the scheme into the shared instance; only when that fails too does the
+				// opening warn and close without displaying anything.
 				PaymentScheme.ins = PaymentScheme.GetCurrentPaymentScheme(1);
-				MessageBox.Show("无法获得收费策略，请稍后重试", "警告");
-				base.Close();
-				return;
+				if (PaymentScheme.ins == null)
+				{
+					MessageBox.Show("无法获得收费策略，请稍后重试", "警告");
+					base.Close();
+					return;
+				}
 			}
 			this.displayScheme();
 		}

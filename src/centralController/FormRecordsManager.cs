@@ -81,13 +81,15 @@ namespace centralController
 
         private void Export(DataGridViewX dataGridView1, string path,string name)
         {
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
+            bool saved = false;
             try
             {
                 if (dataGridView1.Rows.Count <= 1)
                 {
                     return;
                 }
-                Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = new Microsoft.Office.Interop.Excel.Application();
                 xlApp.Visible = false;
 
                 Workbook workBook = xlApp.Workbooks.Add(true);
@@ -137,13 +139,12 @@ namespace centralController
                 {
                     string fileName = path + DateTime.Now.ToString("yyyy-MM-dd") + name +".xls";
 
-                    // CreateNew throws if the file already exists. A second export of the same tab
-                    // on the same day is therefore not overwritten, and the error only reaches the
-                    // console.
-                    FileStream fs = new FileStream(fileName, FileMode.CreateNew);
+                    // A second export of the same tab on the same day replaces the first.
+                    FileStream fs = new FileStream(fileName, FileMode.Create);
                     fs.Close();
                     fs.Dispose();
                     workBook.SaveCopyAs(fileName);
+                    saved = true;
                 }
                 workBook.Close(false, System.Type.Missing, System.Type.Missing);
 
@@ -160,7 +161,13 @@ namespace centralController
             }
             catch (Exception ex)
             {
+                // Excel is quit here too, so a failed export leaves no Excel process; the user is
+                // told when no file was written.
+                if (xlApp != null)
+                    xlApp.Quit();
                 Console.WriteLine("导出excel文件异常，" + ex.Message);
+                if (!saved)
+                    MessageBox.Show("导出excel文件异常，" + ex.Message, "提示");
             }
         }
     }

@@ -70,7 +70,7 @@ namespace centralController
             });
 
             // These are Forms timers, so their ticks run on the UI thread and need no Invoke.
-            Timer timer_RefreshRecords = new Timer { Interval = 10000 };
+            timer_RefreshRecords = new Timer { Interval = 10000 };
             timer_RefreshRecords.Tick += RefreshRecords;
             timer_RefreshRecords.Start();
 
@@ -139,8 +139,11 @@ namespace centralController
         private void btn_exportRecords_Click(object sender, EventArgs e)
         {
             // Export appends the file name straight to the path, so the path must end in a
-            // backslash.
+            // backslash. The refresh is paused meanwhile: Export lets ticks run and a refresh
+            // rebuilds the rows being written.
+            timer_RefreshRecords.Stop();
             Export(dgvx_parkingRecords, System.IO.Directory.GetCurrentDirectory()+"\\");
+            timer_RefreshRecords.Start();
             Console.WriteLine(System.IO.Directory.GetCurrentDirectory() + "\\");
         }
 
@@ -285,6 +288,8 @@ namespace centralController
         /// The EventHandler signature lets this serve both as the timer tick and as a direct call
         /// with nulls. Empty strings request records without filtering.
         /// </summary>
+        private Timer timer_RefreshRecords;
+
         private void RefreshRecords(object data, EventArgs e)
         {
             // The grid is fully rebuilt on every tick, so any selection or scroll position is
@@ -304,13 +309,15 @@ namespace centralController
             /// <param name="path">Excel的存储路径</param>
         private void Export(DataGridViewX dataGridView1, string path)
         {
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
+            bool saved = false;
             try
             {
                 // With an empty grid (only the new-row placeholder), Excel is never started and no
                 // file is written.
                 if (dataGridView1.Rows.Count <= 1)
                     return;
-                Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = new Microsoft.Office.Interop.Excel.Application();
                 xlApp.Visible = false;
 
                 Microsoft.Office.Interop.Excel.Workbook xlBook = xlApp.Workbooks.Add(true);
@@ -358,12 +365,13 @@ namespace centralController
                 if (System.IO.Directory.Exists(path))
                 {
                     string filename = path + DateTime.Now.ToString("yyyy-MM-dd") + "停车记录.xls";
-                    // CreateNew throws if the file exists. The name holds only the date, so a
-                    // second export on the same day fails here and is only written to the console.
-                    System.IO.FileStream  stream = new System.IO.FileStream(filename, System.IO.FileMode.CreateNew);
+                    // The name holds only the date, so a second export on the same day replaces
+                    // the first, as the alerts turned off above allow.
+                    System.IO.FileStream  stream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
                     stream.Close();
                     stream.Dispose();
                     ((Microsoft.Office.Interop.Excel._Workbook)xlBook).SaveCopyAs(filename);
+                    saved = true;
                 }
                 ((Microsoft.Office.Interop.Excel._Workbook)xlBook).Close(false, Type.Missing, Type.Missing);
                 xlApp.Quit();
@@ -379,9 +387,13 @@ namespace centralController
             }
             catch (Exception ex)
             {
-                // Any failure, including the same-day file clash, is only logged to the console;
-                // the user sees nothing.
+                // Excel is quit here too, so a failed export leaves no Excel process; the user is
+                // told when no file was written.
+                if (xlApp != null)
+                    xlApp.Quit();
                 Console.WriteLine("导出excel文件异常，" + ex.Message);
+                if (!saved)
+                    MessageBox.Show("导出excel文件异常，" + ex.Message, "提示");
             }
         }
 

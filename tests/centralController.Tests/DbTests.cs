@@ -127,13 +127,17 @@ namespace centralController.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        /// <summary>
-        /// 点击按钮，关闭随之弹出的消息框，返回其标题(无消息框为 null)
-        /// </summary>
         private static string ClickAndCloseMessage(Button button)
         {
+            return CloseMessage(button.FindForm(), button.PerformClick);
+        }
+
+        /// <summary>
+        /// 在界面线程上做 action，关闭随之弹出的消息框，返回其标题(无消息框为 null)
+        /// </summary>
+        internal static string CloseMessage(Form owner, Action action)
+        {
             string caption = null;
-            Form owner = button.FindForm();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -145,7 +149,7 @@ namespace centralController.Tests
                 }
             };
             timer.Start();
-            button.PerformClick();
+            action();
             timer.Dispose();
             return caption;
         }

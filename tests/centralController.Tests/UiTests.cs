@@ -96,6 +96,11 @@ namespace centralController.Tests
         {
             string file = Path.Combine(Directory.GetCurrentDirectory(), DateTime.Now.ToString("yyyy-MM-dd") + "停车记录.xls");
             File.Delete(file);
+            if (rows > 0)
+            {
+                // 当天已导出过一次：新的导出取代它
+                File.WriteAllText(file, "上一次导出");
+            }
             try
             {
                 WithMainWindow(window =>
@@ -105,7 +110,7 @@ namespace centralController.Tests
                     {
                         grid.Rows.Add(record);
                     }
-                    MenuItem(window, "文件", "导出最近记录").PerformClick();
+                    Assert.Null(DbTests.CloseMessage(window, () => MenuItem(window, "文件", "导出最近记录").PerformClick()));
                 });
 
                 if (rows == 0)
@@ -122,6 +127,27 @@ namespace centralController.Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        // 写不出文件（同名的是个文件夹）时告诉用户
+        [Fact]
+        public void MainMenuExport_ThatCannotWriteTheFileTellsTheUser()
+        {
+            string file = Path.Combine(Directory.GetCurrentDirectory(), DateTime.Now.ToString("yyyy-MM-dd") + "停车记录.xls");
+            File.Delete(file);
+            Directory.CreateDirectory(file);
+            try
+            {
+                WithMainWindow(window =>
+                {
+                    Field<DataGridViewX>(window, "dgvx_parkingRecords").Rows.Add(record);
+                    Assert.Equal("提示", DbTests.CloseMessage(window, () => MenuItem(window, "文件", "导出最近记录").PerformClick()));
+                });
+            }
+            finally
+            {
+                Directory.Delete(file);
             }
         }
 
@@ -143,9 +169,13 @@ namespace centralController.Tests
                         SuperTabControl tabs = Field<SuperTabControl>(manager, "stc_recordManager");
                         tabs.SelectedIndex = 1;
                         Application.DoEvents();
-                        // SaveRecord 在选好文件夹并确认之后这样调用
-                        typeof(FormRecordsManager).GetMethod("Export", BindingFlags.NonPublic | BindingFlags.Instance)
-                            .Invoke(manager, new object[] { Field<DataGridViewX>(manager, "dgvx_parkingRecords"), folder + @"\", tabs.SelectedTab.Text });
+                        // SaveRecord 在选好文件夹并确认之后这样调用；当天已导出过的文件被取代，写不出文件时告诉用户
+                        MethodInfo export = typeof(FormRecordsManager).GetMethod("Export", BindingFlags.NonPublic | BindingFlags.Instance);
+                        File.WriteAllText(Path.Combine(folder, DateTime.Now.ToString("yyyy-MM-dd") + tabs.SelectedTab.Text + ".xls"), "上一次导出");
+                        Assert.Null(DbTests.CloseMessage(manager, () => export.Invoke(manager, new object[] { Field<DataGridViewX>(manager, "dgvx_parkingRecords"), folder + @"\", tabs.SelectedTab.Text })));
+                        string blocked = Path.Combine(folder, "blocked");
+                        Directory.CreateDirectory(Path.Combine(blocked, DateTime.Now.ToString("yyyy-MM-dd") + tabs.SelectedTab.Text + ".xls"));
+                        Assert.Equal("提示", DbTests.CloseMessage(manager, () => export.Invoke(manager, new object[] { Field<DataGridViewX>(manager, "dgvx_parkingRecords"), blocked + @"\", tabs.SelectedTab.Text })));
                     }
                     finally
                     {
