@@ -31,15 +31,9 @@ namespace allInOneMachine
                     board.UpdateTime();
                     
                     //基础显示
-                    board.Play(0, BroadcastBoard.PlayMode.Static, baseDisplay[0]);
-                    board.Play(1, BroadcastBoard.PlayMode.Static, baseDisplay[1]);
-                    board.Play(2, BroadcastBoard.PlayMode.Static, baseDisplay[2]);
-                    board.Play(3, BroadcastBoard.PlayMode.Static, baseDisplay[3]);
+                    OriginState();
                     board.Play(0, BroadcastBoard.PlayMode.AudioPlay, "欢迎光临");
 
-                    // This puts all four windows back to the base display just sent.
-                    OriginState();
-                    
                     // The queues are created only here, after the board calls; if setup fails
                     // before this point they stay null.
                     for (int i = 0; i < 4; i++)
