@@ -224,7 +224,7 @@ namespace Monitor
         /// example, two modules of 8589934592 bytes give "16.0GB". A value that cannot be parsed
         /// gives "-GB".
         /// </summary>
-        private static string getMenSize()
+        private static string getMemSize()
         {
             //Get Installed Physical Memory Size
             //用windows Management类Select语句
@@ -266,14 +266,14 @@ namespace Monitor
             // Any exception leaves answer holding whatever lines were built before the failure.
             try
             {
-                string seperator = "\r\n";
-                answer = answer +  seperator + language.autoPackSys + " "+ language.centralPort+ seperator + seperator;
-                answer = answer + language.version + "：" + SysConst.version() + seperator + seperator;
-                answer = answer + language.hostNmae + "：" + Dns.GetHostName() + seperator + seperator;
-                answer = answer + language.os + "：" + getOsVersion() + seperator + seperator;
-                answer = answer + language.cpu + "：" + getCPUName() + seperator + seperator;
-                answer = answer + language.mem + "：" + getMenSize() + seperator + seperator;
-                answer = answer + language.gpu + "：" + getGPUName() + seperator + seperator;
+                string separator = "\r\n";
+                answer = answer +  separator + language.autoPackSys + " "+ language.centralPort+ separator + separator;
+                answer = answer + language.version + "：" + SysConst.version() + separator + separator;
+                answer = answer + language.hostName + "：" + Dns.GetHostName() + separator + separator;
+                answer = answer + language.os + "：" + getOsVersion() + separator + separator;
+                answer = answer + language.cpu + "：" + getCPUName() + separator + separator;
+                answer = answer + language.mem + "：" + getMemSize() + separator + separator;
+                answer = answer + language.gpu + "：" + getGPUName() + separator + separator;
             }
             catch (Exception e)
             {

@@ -658,16 +658,16 @@ namespace NumMachine
         {
             // Everything before the last colon is the address; the port is everything after the
             // first colon, so only IPv4 "a.b.c.d:port" parses.
-            IPAddress ipaaddr = IPAddress.Parse(ipp.Remove(ipp.LastIndexOf(':')));
+            IPAddress ipAddr = IPAddress.Parse(ipp.Remove(ipp.LastIndexOf(':')));
             string port = ipp.Substring(ipp.IndexOf(':') + 1);
-            ipe = new IPEndPoint(ipaaddr, int.Parse(port));
+            ipe = new IPEndPoint(ipAddr, int.Parse(port));
         }
 
         /// <summary>
         /// 因为一个设备就建立一个picturebox,这里创建picturebox用于显示
         /// </summary>
         /// <returns></returns>   
-        bool CreatePic(int index, int hanlde, out IntPtr pic)
+        bool CreatePic(int index, int handle, out IntPtr pic)
         {
             pic = IntPtr.Zero;
             Control flp = Control.FromHandle(flowLayoutPanel1);
@@ -680,7 +680,7 @@ namespace NumMachine
                     IntPtr picHandle = IntPtr.Zero;
                     try
                     {
-                        string ip = Get_IP(hanlde);
+                        string ip = Get_IP(handle);
                         int id = 0;
                         ipIdMap.TryGetValue(ip, out id);
 

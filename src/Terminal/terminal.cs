@@ -878,12 +878,12 @@ namespace Terminal
                         TimeSpan timeSpanChargeStart = DateTime.Parse(scheme.startChargeTime).TimeOfDay;
                         TimeSpan timeSpanChargeEnd = DateTime.Parse(scheme.endChargeTime).TimeOfDay;
 
-                        double oneDaysChargerHours = timeSpanChargeEnd.TotalHours - timeSpanChargeStart.TotalHours;
+                        double oneDayChargeHours = timeSpanChargeEnd.TotalHours - timeSpanChargeStart.TotalHours;
                         timeSpan = DateTime.Now - parkTime;
                         int daysOfCharges = (DateTime.Now.Date - parkTime.Date).Days;
-                        int firstDayBound = (int)(-Math.Min(Math.Max(0, timeSpanStart.TotalHours - timeSpanChargeStart.TotalHours), oneDaysChargerHours));
-                        int lastDayBound = (int)Math.Max(0, Math.Min(timeSpanNow.TotalHours - timeSpanChargeStart.TotalHours, oneDaysChargerHours));
-                        int hoursOfOneDayCharging = daysOfCharges * (int)oneDaysChargerHours + firstDayBound + lastDayBound;
+                        int firstDayBound = (int)(-Math.Min(Math.Max(0, timeSpanStart.TotalHours - timeSpanChargeStart.TotalHours), oneDayChargeHours));
+                        int lastDayBound = (int)Math.Max(0, Math.Min(timeSpanNow.TotalHours - timeSpanChargeStart.TotalHours, oneDayChargeHours));
+                        int hoursOfOneDayCharging = daysOfCharges * (int)oneDayChargeHours + firstDayBound + lastDayBound;
                         int totalParkingFee = hoursOfOneDayCharging * scheme.chargeStandard;
                         timeSpan = DateTime.Now - parkTime;
                         ret = totalParkingFee + ((int)timeSpan.TotalHours - hoursOfOneDayCharging) * scheme.intervalCharge;

@@ -238,7 +238,7 @@ namespace centralController
             btnx_export.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             btnx_export.TabIndex = 8;
             btnx_export.Text = "导出";
-            btnx_export.Click += btnx_parkingRecrodExport_Click;
+            btnx_export.Click += btnx_parkingRecordExport_Click;
             // 
             // labelX2
             // 

@@ -45,7 +45,7 @@ namespace centralController
             }
         }
 
-        private void btnx_parkingRecrodExport_Click(object sender,EventArgs e)
+        private void btnx_parkingRecordExport_Click(object sender,EventArgs e)
         {
             SaveRecord();
         }

@@ -10,7 +10,7 @@ namespace parkMonitor.language
         public string autoPackSys = "自动泊车系统";
         public string centralPort = "中央控制端";
         public string version = "版本";
-        public string hostNmae = "主机名";
+        public string hostName = "主机名";
         public string os = "操作系统";
         public string cpu = "处理器";
         public string mem = "内存";
