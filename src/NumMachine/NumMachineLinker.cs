@@ -530,13 +530,13 @@ namespace NumMachine
             {
                 if (ipIdMap.TryGetValue(ip, out id) && idCountMap.TryGetValue(id, out statusCount) && statusCount < FILTERINGNUMBER)
                 {
-                    Dictionary<parkMonitor.entity.NumberMachineNode, int> lTemp1;
+                    Dictionary<parkMonitor.entity.NumberMachineNode, int> plateCounts;
                     if (!filterMap.ContainsKey(ip))
                     {
-                        lTemp1 = new Dictionary<parkMonitor.entity.NumberMachineNode, int>();
-                        filterMap.Add(ip, lTemp1);
+                        plateCounts = new Dictionary<parkMonitor.entity.NumberMachineNode, int>();
+                        filterMap.Add(ip, plateCounts);
                     }
-                    else if (!filterMap.TryGetValue(ip, out lTemp1))
+                    else if (!filterMap.TryGetValue(ip, out plateCounts))
                     {
                         return;
                     }
@@ -546,7 +546,7 @@ namespace NumMachine
                         // tallies are dropped.
                         if (statusCount == 0)
                         {
-                            lTemp1.Clear();
+                            plateCounts.Clear();
                         }
                     }
                     // Null readings still use up the counter, so four empty frames end the window with
@@ -557,13 +557,13 @@ namespace NumMachine
                     {
                         // Matching relies on NumberMachineNode equality and hashing; two readings of
                         // the same plate only count together if those treat them as equal.
-                        if (lTemp1.ContainsKey(nmn) && lTemp1.TryGetValue(nmn, out count))
+                        if (plateCounts.ContainsKey(nmn) && plateCounts.TryGetValue(nmn, out count))
                         {
-                            lTemp1[nmn] = count + 1;
+                            plateCounts[nmn] = count + 1;
                         }
                         else
                         {
-                            lTemp1.Add(nmn, 1);
+                            plateCounts.Add(nmn, 1);
 
                         }
                     }
@@ -574,7 +574,7 @@ namespace NumMachine
 
                     //统计总次数，如果达标，进入过滤后的数据产生过程
                     filterCount = 0;
-                    foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
+                    foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in plateCounts)
                     {
                         filterCount += nmc.Value;
                     }
@@ -584,7 +584,7 @@ namespace NumMachine
                         {
                             int max = 0;
                             parkMonitor.entity.NumberMachineNode nt = null;
-                            foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in lTemp1)
+                            foreach (KeyValuePair<parkMonitor.entity.NumberMachineNode, int> nmc in plateCounts)
                             {
                                 // On a tie, '>=' picks the later entry in the dictionary's order.
                                 if (nmc.Value >= max)
@@ -619,7 +619,7 @@ namespace NumMachine
 
 
                         filterCount = 0;
-                        lTemp1.Clear();
+                        plateCounts.Clear();
                     }
                 }
             }
@@ -725,23 +725,23 @@ namespace NumMachine
                                 Control.ControlCollection cc = flp.Controls;
                                 try
                                 {
-                                    // Example: with 3 tiles, c = (int)sqrt(4) = 2 and r =
+                                    // Example: with 3 tiles, rows = (int)sqrt(4) = 2 and columns =
                                     // (int)(3/2 + 1) = 2; each tile gets about width/2.2 and
                                     // height/2.3.
-                                    int c = (int)Math.Sqrt(flp.Controls.Count + 1);
-                                    int r = (int)((double)flp.Controls.Count / (double)c + 1);
+                                    int rows = (int)Math.Sqrt(flp.Controls.Count + 1);
+                                    int columns = (int)((double)flp.Controls.Count / (double)rows + 1);
                                     for (int hh = 0; hh < cc.Count; hh++)
                                     {
-                                        cc[hh].Width = (int)(flp.Width / ((double)(r * 1.1)));
-                                        cc[hh].Height = (int)(flp.Height / ((double)(c * 1.15)));
+                                        cc[hh].Width = (int)(flp.Width / ((double)(columns * 1.1)));
+                                        cc[hh].Height = (int)(flp.Height / ((double)(rows * 1.15)));
                                         Console.WriteLine("flp::" + flp.Width + "," + flp.Height);
-                                        Control.ControlCollection ctemp = cc[hh].Controls;
-                                        if (ctemp.Count == 2)
+                                        Control.ControlCollection tileControls = cc[hh].Controls;
+                                        if (tileControls.Count == 2)
                                         {
-                                            ctemp[0].Width = (int)((double)cc[hh].Width * 0.95);//0.95
-                                            ctemp[0].Height = (int)((double)cc[hh].Height * 0.79);
-                                            ctemp[1].Width = (int)((double)cc[hh].Width * 0.95);
-                                            ctemp[1].Height = (int)((double)cc[hh].Height * 0.20);
+                                            tileControls[0].Width = (int)((double)cc[hh].Width * 0.95);//0.95
+                                            tileControls[0].Height = (int)((double)cc[hh].Height * 0.79);
+                                            tileControls[1].Width = (int)((double)cc[hh].Width * 0.95);
+                                            tileControls[1].Height = (int)((double)cc[hh].Height * 0.20);
                                         }
                                     }
                                     lb_numMachine.BackColor = Color.BurlyWood;

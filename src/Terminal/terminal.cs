@@ -46,25 +46,25 @@ namespace Terminal
 
         private static string GetLicenseFromTerm(TerminalStru ts)
         {
-            string stateText = System.Text.Encoding.ASCII.GetString(BitConverter.GetBytes(ts.licenseCodeB));
+            string textB = System.Text.Encoding.ASCII.GetString(BitConverter.GetBytes(ts.licenseCodeB));
 
-            string A = System.Text.Encoding.ASCII.GetString(BitConverter.GetBytes(ts.licenseCodeC));
+            string textC = System.Text.Encoding.ASCII.GetString(BitConverter.GetBytes(ts.licenseCodeC));
 
-            byte[] BC = BitConverter.GetBytes(ts.licenseCodeD);
+            byte[] bytesD = BitConverter.GetBytes(ts.licenseCodeD);
             List<byte> data = new List<byte>();
-            for (int i = 0; i < BC.Length; i++)
+            for (int i = 0; i < bytesD.Length; i++)
             {
-                if (BC[i] != 0)
+                if (bytesD[i] != 0)
                 {
-                    data.Add(BC[i]);
+                    data.Add(bytesD[i]);
                 }
             }
-            string B = System.Text.Encoding.ASCII.GetString(data.ToArray());
-            LOG.Log.WriteLog(LogType.process, LogFile.INFO, "已从终端" + ts.terminalID + "获得号牌：" + stateText + A + B);
+            string textD = System.Text.Encoding.ASCII.GetString(data.ToArray());
+            LOG.Log.WriteLog(LogType.process, LogFile.INFO, "已从终端" + ts.terminalID + "获得号牌：" + textB + textC + textD);
 
-            string H1 = stateText.Substring(0, 2);
-            string H2 = stateText.Substring(2);
-            string sqlLicHeader = "select NumberPlateHeader from numberplatemapping where mappedString = '" + MySqlHelper.EscapeString(H1) + "';";
+            string header = textB.Substring(0, 2);
+            string afterHeader = textB.Substring(2);
+            string sqlLicHeader = "select NumberPlateHeader from numberplatemapping where mappedString = '" + MySqlHelper.EscapeString(header) + "';";
             lock (Monitor.Monitor.localDBOper)
             {
                 MySqlDataReader sqlReader = Monitor.Monitor.localDBOper.Query(sqlLicHeader);
@@ -72,7 +72,7 @@ namespace Terminal
                 {
                     if (sqlReader != null && sqlReader.Read() && sqlReader.HasRows)
                     {
-                        H1 = sqlReader.GetString("NumberPlateHeader");
+                        header = sqlReader.GetString("NumberPlateHeader");
                     }
                 }
                 catch
@@ -93,7 +93,7 @@ namespace Terminal
                     }
                 }
             }
-            return H1 + H2 + A + B;
+            return header + afterHeader + textC + textD;
         }
 
         private static void UpdateAllParkingSpace()
@@ -452,18 +452,18 @@ namespace Terminal
 
                             LOG.Log.WriteLog(LogType.process, LogFile.ERROR, "号牌" + license + "已记录");
                             // 向终端写入身份验证结果
-                            TerminalStru exceptionState = new TerminalStru();
-                            exceptionState.terminalID = Terminal.terminalInfo[i].terminalID;
-                            exceptionState.paymentStatus = -1;
-                            exceptionState.parkingFee = -1;
-                            exceptionState.userType = -1;
+                            TerminalStru verificationState = new TerminalStru();
+                            verificationState.terminalID = Terminal.terminalInfo[i].terminalID;
+                            verificationState.paymentStatus = -1;
+                            verificationState.parkingFee = -1;
+                            verificationState.userType = -1;
 
                             if (ts.btnStatus == (short)ButtonDefine.Vip)
                             {
                                 int userID = ts.licenseCodeA;
                                 string vipLicense = GetLicenseFromTerm(ts);
 
-                                ValidateUserInfo(exceptionState, userID, vipLicense, out status);
+                                ValidateUserInfo(verificationState, userID, vipLicense, out status);
                                 if (status == (int)ServerInfo.AuthenticationCode.Invalid)
                                 {
                                     lock (idLicMap)
@@ -475,8 +475,8 @@ namespace Terminal
                             else if (ts.btnStatus == (short)ButtonDefine.NonVip)
                             {
                                 status = (int)ServerInfo.AuthenticationCode.Valid;
-                                exceptionState.licVerification = (short)ServerInfo.AuthenticationCode.Valid;
-                                Monitor.Monitor.PLC.WriteToPLC(exceptionState, PLCDataType.Terminal);
+                                verificationState.licVerification = (short)ServerInfo.AuthenticationCode.Valid;
+                                Monitor.Monitor.PLC.WriteToPLC(verificationState, PLCDataType.Terminal);
                             }
 
                             // 向总控制器写入号牌获取结果

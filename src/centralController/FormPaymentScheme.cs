@@ -151,14 +151,14 @@ namespace centralController
 			}
 			try
 			{
-				Control.ControlCollection controls2 = this.gp_VIPScheme.Controls;
-				for (int j = 0; j < controls2.Count; j++)
+				Control.ControlCollection controls = this.gp_VIPScheme.Controls;
+				for (int j = 0; j < controls.Count; j++)
 				{
-					Control control2 = controls2[j];
-					bool flag2 = control2.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX));
+					Control control = controls[j];
+					bool flag2 = control.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX));
 					if (flag2)
 					{
-						((DevComponents.DotNetBar.Controls.TextBoxX)control2).ReadOnly = isReadOnly;
+						((DevComponents.DotNetBar.Controls.TextBoxX)control).ReadOnly = isReadOnly;
 					}
 				}
 			}
@@ -179,7 +179,7 @@ namespace centralController
 				// Any empty, non-numeric or out-of-range entry makes int.Parse throw. The catch
 				// below then reports failure and nothing is saved. Both time fields are passed on
 				// as raw text, unchecked.
-				bool paymentScheme = PaymentScheme.SetPaymentScheme(new PaymentScheme
+				bool updated = PaymentScheme.SetPaymentScheme(new PaymentScheme
 				{
 					freeTime = int.Parse(this.tbx_freeTime.Text),
 					firstChargeTime = int.Parse(this.tbx_firstChargeTime.Text),
@@ -197,7 +197,7 @@ namespace centralController
 					yearCardCharge = int.Parse(this.tbx_yearCard.Text),
 					bookCharge = int.Parse(this.tbx_bookCharge.Text)
 				});
-				if (paymentScheme)
+				if (updated)
 				{
 					// The scheme is reloaded from its source instead of reusing the edited values,
 					// so the fields show exactly what was stored. Locking comes after the refresh

@@ -58,20 +58,20 @@ namespace centralController
             {
                 if (string.IsNullOrEmpty(selectPath.SelectedPath))
                 {
-                    var result1 = MessageBox.Show("文件夹路径为空" +
+                    var result = MessageBox.Show("文件夹路径为空" +
                                                   "\n" + @"使用默认位置" +
                                                   Directory.GetCurrentDirectory() + "?", "提示",
                         MessageBoxButtons.OKCancel);
-                    if (result1.Equals(DialogResult.OK))
+                    if (result.Equals(DialogResult.OK))
                     {
                         Export(dgvx_parkingRecords, (Directory.GetCurrentDirectory() + @"\"),this.stc_recordManager.SelectedTab.Text);
                     }
                 }
                 else
                 {
-                    var result1 = MessageBox.Show("将日志保存到" + selectPath.SelectedPath + "?", "提示",
+                    var result = MessageBox.Show("将日志保存到" + selectPath.SelectedPath + "?", "提示",
                         MessageBoxButtons.OKCancel);
-                    if (result1.Equals(DialogResult.OK))
+                    if (result.Equals(DialogResult.OK))
                     {
                         Export(dgvx_parkingRecords , selectPath.SelectedPath + @"\",this.stc_recordManager.SelectedTab.Text);
                     }

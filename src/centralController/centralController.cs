@@ -43,20 +43,20 @@ namespace centralController
                 // Polls the monitor's start-up stage every 300 ms. Stages 0 to 5 map to 0 to 100
                 // on the bar, so stage 3 shows 60. The loop ends only at stage 5, after one record
                 // load; until then it keeps running.
-                int temp = 0;
+                int stage = 0;
                 while (true)
                 {
-                    if (temp != Monitor.Monitor.initializeState)
+                    if (stage != Monitor.Monitor.initializeState)
                     {
-                        temp = Monitor.Monitor.initializeState;
+                        stage = Monitor.Monitor.initializeState;
                         // The loop runs on a pool thread, so UI controls are only touched through
                         // Invoke.
                         progressBar1.Invoke(new Action(() =>
                         {
-                            progressBar1.Value = temp * 20;
+                            progressBar1.Value = stage * 20;
                         }));
                     }
-                    if (temp == 5)
+                    if (stage == 5)
                     {
                         dgvx_parkingRecords.Invoke(new Action(() =>
                         {
@@ -406,24 +406,24 @@ namespace centralController
                 // floor(n / rows + 1). For 5 tiles in a 666 x 295 panel this gives 2 rows and 3
                 // columns, and each tile is 666 / 3.3 = 201 wide and 295 / 2.3 = 128 high. The 1.1
                 // and 1.15 divisors leave room for margins. With no tiles, the loop does nothing.
-                int value = (int)Math.Sqrt(flowLayoutPanel1.Controls.Count + 1);
-                int value2 = (int)(flowLayoutPanel1.Controls.Count * 1.0 / value + 1.0);
+                int rows = (int)Math.Sqrt(flowLayoutPanel1.Controls.Count + 1);
+                int columns = (int)(flowLayoutPanel1.Controls.Count * 1.0 / rows + 1.0);
                 for (int i = 0; i < ctls.Count; i++)
                 {
-                    ctls[i].Width = (int)(flowLayoutPanel1.Width * 1.0 / (value2 * 1.1));
-                    ctls[i].Height = (int)(flowLayoutPanel1.Height * 1.0 / (value * 1.15));
+                    ctls[i].Width = (int)(flowLayoutPanel1.Width * 1.0 / (columns * 1.1));
+                    ctls[i].Height = (int)(flowLayoutPanel1.Height * 1.0 / (rows * 1.15));
                     Console.WriteLine("flp::" + flowLayoutPanel1.Width + "," + flowLayoutPanel1.Height);
 
 
-                    Control.ControlCollection onectlCol = ctls[i].Controls;
+                    Control.ControlCollection tileControls = ctls[i].Controls;
                     // Only a tile with exactly two children is split, 79% and 20% of its height,
                     // each 95% wide; other tiles keep their inner sizes.
-                    if (onectlCol.Count == 2)
+                    if (tileControls.Count == 2)
                     {
-                        onectlCol[0].Width = (int)(ctls[i].Width * 0.95);
-                        onectlCol[0].Height = (int)(ctls[i].Height * 0.79);
-                        onectlCol[1].Width = (int)(ctls[i].Width * 0.95);
-                        onectlCol[1].Height = (int)(ctls[i].Height * 0.2);
+                        tileControls[0].Width = (int)(ctls[i].Width * 0.95);
+                        tileControls[0].Height = (int)(ctls[i].Height * 0.79);
+                        tileControls[1].Width = (int)(ctls[i].Width * 0.95);
+                        tileControls[1].Height = (int)(ctls[i].Height * 0.2);
 
                     }
 
