@@ -254,7 +254,7 @@ namespace Monitor
             }
             int GB_Size = 1024 * 1024 * 1024;
             //属性默认返回的单位是B.
-            return ((double)totalMemorySize / (double)GB_Size).ToString("0.0") + "GB";
+            return ((double)totalMemorySize / GB_Size).ToString("0.0") + "GB";
         }
 
 
@@ -275,7 +275,7 @@ namespace Monitor
                 answer = answer + language.mem + "：" + getMemSize() + separator + separator;
                 answer = answer + language.gpu + "：" + getGPUName() + separator + separator;
             }
-            catch (Exception e)
+            catch (Exception)
             {
 
             }

@@ -254,7 +254,7 @@ namespace NumMachine
                         // ip.
                         for (int linenumber = 0; linenumber < LicBuffer.Count; linenumber++)
                         {
-                            parkMonitor.entity.NumberMachineNode node = (parkMonitor.entity.NumberMachineNode)LicBuffer.Dequeue().Clone(); ;
+                            parkMonitor.entity.NumberMachineNode node = (parkMonitor.entity.NumberMachineNode)LicBuffer.Dequeue().Clone();
                             if (node.ip != "") //转发号牌
                             {
                                 LicBuffer.Enqueue((parkMonitor.entity.NumberMachineNode)node.Clone());
@@ -273,12 +273,9 @@ namespace NumMachine
            IntPtr pUserData)
         {
             // Joined as "ip:port" because DeviceLink splits it back apart at the colon.
-            string ipp = pStrIPAddr.ToString() + ":" + usPort1.ToString();
+            string ipp = pStrIPAddr + ":" + usPort1.ToString();
             string snr = SL.ToString() + ":" + SH.ToString() + ":" + netmask + ":" + gateway;
 
-            VzClientSDK.VZ_LPR_DEVICE_INFO msg = new VzClientSDK.VZ_LPR_DEVICE_INFO();
-            msg.device_ip = ipp;
-            msg.serial_no = snr;
             DeviceLink(ipp, snr);
         }
         /// <summary>
@@ -676,7 +673,6 @@ namespace NumMachine
             {
                 if (!namePicMap.ContainsKey(pb.Name))
                 {
-                    PictureBox temp = pb;
                     IntPtr picHandle = IntPtr.Zero;
                     try
                     {
@@ -699,19 +695,19 @@ namespace NumMachine
                             TextAlign = ContentAlignment.MiddleCenter,
                             Size = new Size(179, 27)
                         };
-                        tlp.Controls.Add(temp, 0, 1);
+                        tlp.Controls.Add(pb, 0, 1);
                         tlp.Controls.Add(lb_numMachine, 0, 0);
                         tlp.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 20F));
                         tlp.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 80F));
                         // Clicking a tile opens a preview dialog, but not when the tile is already
                         // inside that preview window.
-                        temp.Click += (object o, EventArgs e) =>
+                        pb.Click += (object o, EventArgs e) =>
                         {
                             try
                             {
                                 if (((PictureBox)o).TopLevelControl.Name != "FormNumberMachinePreview")
                                 {
-                                    centralController.FormNumberMachinePreview fnm = new centralController.FormNumberMachinePreview("编号" + id + ", IP:" + ip, temp, tlp);
+                                    centralController.FormNumberMachinePreview fnm = new centralController.FormNumberMachinePreview("编号" + id + ", IP:" + ip, pb, tlp);
                                     fnm.ShowDialog();
                                 }
                             }
@@ -729,19 +725,19 @@ namespace NumMachine
                                     // (int)(3/2 + 1) = 2; each tile gets about width/2.2 and
                                     // height/2.3.
                                     int rows = (int)Math.Sqrt(flp.Controls.Count + 1);
-                                    int columns = (int)((double)flp.Controls.Count / (double)rows + 1);
+                                    int columns = (int)((double)flp.Controls.Count / rows + 1);
                                     for (int hh = 0; hh < cc.Count; hh++)
                                     {
-                                        cc[hh].Width = (int)(flp.Width / ((double)(columns * 1.1)));
-                                        cc[hh].Height = (int)(flp.Height / ((double)(rows * 1.15)));
+                                        cc[hh].Width = (int)(flp.Width / (columns * 1.1));
+                                        cc[hh].Height = (int)(flp.Height / (rows * 1.15));
                                         Console.WriteLine("flp::" + flp.Width + "," + flp.Height);
                                         Control.ControlCollection tileControls = cc[hh].Controls;
                                         if (tileControls.Count == 2)
                                         {
-                                            tileControls[0].Width = (int)((double)cc[hh].Width * 0.95);//0.95
-                                            tileControls[0].Height = (int)((double)cc[hh].Height * 0.79);
-                                            tileControls[1].Width = (int)((double)cc[hh].Width * 0.95);
-                                            tileControls[1].Height = (int)((double)cc[hh].Height * 0.20);
+                                            tileControls[0].Width = (int)(cc[hh].Width * 0.95);
+                                            tileControls[0].Height = (int)(cc[hh].Height * 0.79);
+                                            tileControls[1].Width = (int)(cc[hh].Width * 0.95);
+                                            tileControls[1].Height = (int)(cc[hh].Height * 0.20);
                                         }
                                     }
                                     lb_numMachine.BackColor = Color.BurlyWood;
@@ -750,7 +746,7 @@ namespace NumMachine
                                 {
                                     Console.WriteLine(ex.Message);
                                 }
-                                picHandle = temp.Handle;
+                                picHandle = pb.Handle;
                             }));
                         }
                         else
@@ -758,7 +754,7 @@ namespace NumMachine
                             // When called on the UI thread, only the bare PictureBox is added,
                             // without its label or layout table.
                             flp.Controls.Add(pb);
-                            picHandle = temp.Handle;
+                            picHandle = pb.Handle;
                         }
                     }
                     catch (Exception e)

@@ -410,7 +410,7 @@ namespace Terminal
             for (int i = 0; i < Terminal.terminalInfo.Count; i++)
             {
                 if (Terminal.terminalInfo[i].numMachineLaunch == 1
-                    && !idLicMap.ContainsKey((int)Terminal.terminalInfo[i].terminalID)
+                    && !idLicMap.ContainsKey(Terminal.terminalInfo[i].terminalID)
                     && Terminal.terminalInfo[i].licVerification == 0)
                 {
                     int status = (int)ServerInfo.ServerPriorityStatus.Free;
@@ -418,7 +418,7 @@ namespace Terminal
                     if (ts.terminalStatus == 1)
                     {
                         // 启动号牌机拍照识别
-                        string license = Monitor.Monitor.numMachineLinker.GetLicensePlate((int)Terminal.terminalInfo[i].terminalID);
+                        string license = Monitor.Monitor.numMachineLinker.GetLicensePlate(Terminal.terminalInfo[i].terminalID);
                         Monitor.Monitor.SetNotification("启动" + Terminal.terminalInfo[i].terminalID + "号号牌机，号牌：" + license);
                         if (license == "")
                         {
@@ -440,13 +440,13 @@ namespace Terminal
                         {
                             lock (idLicMap)
                             {
-                                if (idLicMap.ContainsKey((int)Terminal.terminalInfo[i].terminalID))
+                                if (idLicMap.ContainsKey(Terminal.terminalInfo[i].terminalID))
                                 {
-                                    idLicMap[(int)Terminal.terminalInfo[i].terminalID] = license;
+                                    idLicMap[Terminal.terminalInfo[i].terminalID] = license;
                                 }
                                 else
                                 {
-                                    idLicMap.Add((int)Terminal.terminalInfo[i].terminalID, license);
+                                    idLicMap.Add(Terminal.terminalInfo[i].terminalID, license);
                                 }
                             }
 
@@ -468,7 +468,7 @@ namespace Terminal
                                 {
                                     lock (idLicMap)
                                     {
-                                        idLicMap.Remove((int)Terminal.terminalInfo[i].terminalID);
+                                        idLicMap.Remove(Terminal.terminalInfo[i].terminalID);
                                     }
                                 }
                             }
@@ -851,8 +851,7 @@ namespace Terminal
                 int ret = 0;
                 TimeSpan timeSpan = DateTime.Now - parkTime;
                 int totalHoursParked = (int)timeSpan.TotalHours;
-                int type = scheme.schemeType;
-                switch (type)
+                switch (scheme.schemeType)
                 {
                     case (int)PaymentSchemeType.AddTime:
                         if (totalHoursParked > scheme.firstChargeTime)
@@ -892,7 +891,7 @@ namespace Terminal
                 LOG.Log.WriteLog(LogType.process, LogFile.INFO, "停车费用" + ret);
                 return ret;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Console.WriteLine("费用计算异常");
                 return -1;

@@ -64,7 +64,7 @@ namespace WebServer
                     listener.Start();
                     isLink = true;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     Console.WriteLine("未能与Web服务器连接,本地ip错误或网络异常");
                     isLink = false;
@@ -98,11 +98,10 @@ namespace WebServer
                                 Console.WriteLine("web已成功重连");
                                 break;
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
                                 myTimer.EndTiming();
-                                int aa = 0;
-                                if (myTimer.IsLonger(30, 1.0, true, out aa))
+                                if (myTimer.IsLonger(30, 1.0, true, out _))
                                 {
                                     Console.WriteLine("未能与Web服务器连接,本地ip错误或网络异常");
                                 }
@@ -201,7 +200,7 @@ namespace WebServer
                 localAddr = IPAddress.Parse(localIp);
                 this.port = port;
                 reserveQueue = new Queue<MessageUTF8>();
-                Console.WriteLine(localIp.ToString());
+                Console.WriteLine(localIp);
             }
             catch (Exception)
             {

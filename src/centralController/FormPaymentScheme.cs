@@ -136,8 +136,7 @@ namespace centralController
 					Control control = controls[i];
 					// This is an exact type match, so a control derived from TextBoxX would be
 					// skipped and labels are never touched.
-					bool flag = control.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX));
-					if (flag)
+					if (control.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX)))
 					{
 						((DevComponents.DotNetBar.Controls.TextBoxX)control).ReadOnly = isReadOnly;
 					}
@@ -155,8 +154,7 @@ namespace centralController
 				for (int j = 0; j < controls.Count; j++)
 				{
 					Control control = controls[j];
-					bool flag2 = control.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX));
-					if (flag2)
+					if (control.GetType().Equals(typeof(DevComponents.DotNetBar.Controls.TextBoxX)))
 					{
 						((DevComponents.DotNetBar.Controls.TextBoxX)control).ReadOnly = isReadOnly;
 					}
@@ -226,8 +224,7 @@ namespace centralController
 		}
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}

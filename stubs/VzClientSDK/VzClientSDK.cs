@@ -44,12 +44,6 @@ namespace VzClientSDKDemo
             public string plate;
         }
 
-        public struct VZ_LPR_DEVICE_INFO
-        {
-            public string device_ip;
-            public string serial_no;
-        }
-
         public delegate void VZLPRC_FIND_DEVICE_CALLBACK_EX(string pStrDevName, string pStrIPAddr, ushort usPort1, ushort usPort2, uint SL, uint SH, string netmask, string gateway, IntPtr pUserData);
 
         public delegate int VZLPRC_PLATE_INFO_CALLBACK(int handle, IntPtr pUserData, IntPtr pResult, uint uNumPlates, VZ_LPRC_RESULT_TYPE eResultType, IntPtr pImgFull, IntPtr pImgPlateClip);
