@@ -284,12 +284,12 @@ namespace centralController
             lbx_freeSpace.Text = currentTime + "\r\n" + str1 + "     " + str2;
         }
 
+        private Timer timer_RefreshRecords;
+
         /// <summary>
         /// The EventHandler signature lets this serve both as the timer tick and as a direct call
         /// with nulls. Empty strings request records without filtering.
         /// </summary>
-        private Timer timer_RefreshRecords;
-
         private void RefreshRecords(object data, EventArgs e)
         {
             // The grid is fully rebuilt on every tick, so any selection or scroll position is
